@@ -534,6 +534,7 @@ namespace Wootificator
         // The event handler for the "Exit" menu click event- this is the ability to close Wootificator 
         private void mnuExit_Click(object sender, EventArgs e)
         {
+            ni.Visible = false;     // take the icon out of the tray first, or Mono hangs on exit removing it again
             Application.Exit();
         }
 
