@@ -664,7 +664,7 @@ namespace Wootificator
             // Settings are reloaded from disk only when the window was hidden. This drops edits
             // left behind by Cancel, while reopening an already visible window keeps the edits in
             // progress.
-            if (this.WindowState == FormWindowState.Minimized)  // if the window is currently minimized, 
+            if (!this.Visible)  // if the window is currently hidden (Mono misreports Minimized),
             {
                 LoadSettings();         // load the settings into the form
             }
