@@ -553,7 +553,7 @@ namespace Wootificator
             string woot_result;        // This string will have the Woot item in it.
 
             // we need it to be in the form 
-            woot_result = ParseWoot(Encoding.ASCII.GetString(whole).ToString());
+            woot_result = ParseWoot(Encoding.UTF8.GetString(whole).ToString());
 
             // An empty result means one of the markers was not found, and ParseWoot has already
             // shown error 10 or 20 by then.
@@ -1271,9 +1271,7 @@ namespace Wootificator
 
             wc.Dispose();                                   // We are clean.
 
-            // Encoding.ASCII turns every byte above 127 into '?', so a keyword with non-ASCII
-            // characters can never match the page text.
-            CheckForKeyword(Encoding.ASCII.GetString(whole).ToString());   // Evaluate it for Keywords
+            CheckForKeyword(Encoding.UTF8.GetString(whole).ToString());   // Evaluate it for Keywords
            
         }
 
