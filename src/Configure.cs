@@ -546,7 +546,15 @@ namespace Wootificator
             WebClient wc = new WebClient();     // get our webclient
 
 
-            whole = wc.DownloadData("http://www.woot.com"); // Let's download the data from Woot.com
+            try
+            {
+                whole = wc.DownloadData("http://www.woot.com"); // Let's download the data from Woot.com
+            }
+            catch (WebException)    // The site could not be reached or did not answer
+            {
+                eh.Handle(30);
+                return;
+            }
 
             wc.Dispose();// We are clear
  
@@ -1267,7 +1275,15 @@ namespace Wootificator
             WebClient wc = new WebClient();     // get our webclient
 
 
-            whole = wc.DownloadData("http://www.woot.com"); // Let's download the data from Woot.com
+            try
+            {
+                whole = wc.DownloadData("http://www.woot.com"); // Let's download the data from Woot.com
+            }
+            catch (WebException)    // The site could not be reached or did not answer
+            {
+                eh.Handle(30);
+                return;
+            }
 
             wc.Dispose();                                   // We are clean.
 

@@ -99,10 +99,21 @@ sealed class Harness : IDisposable
         throw new TimeoutException(typeof(T).Name + " did not open");
     }
 
-    // The text of a MessageBox, shown by Mono's own form.
-    public static string MessageText(Form box)
+    // Waits for the program's error box, closes it, and returns its text (kept by Mono's own form).
+    public static string CloseErrorBox()
     {
-        return (string)box.GetType().GetField("msgbox_text", Private).GetValue(box);
+        Form box = WaitFor<Form>(f => f.Text == "Wootificator Error");
+        string text = (string)box.GetType().GetField("msgbox_text", Private).GetValue(box);
+        CloseOnItsThread(box);
+        for (int i = 0; i < 50 && !box.IsDisposed; i++)
+            Thread.Sleep(20);
+        return text;
+    }
+
+    // The site stops answering, so the next download fails.
+    public void StopSite()
+    {
+        site.Stop();
     }
 
     public static void CloseOnItsThread(Form form)

@@ -182,7 +182,7 @@ public class TodaysWootTests
     }
 
     [Fact]
-    public void PageWithoutTheTitleShowsError10Then30AndNoPopup()
+    public void PageWithoutTheTitleShowsError10Then30AndNoPopup_SiteDownShows30()
     {
         using (Harness h = new Harness())
         {
@@ -190,16 +190,14 @@ public class TodaysWootTests
             h.Start();
             h.Click("mnuTodaysWoot");
 
-            foreach (string error in new[] { "ERROR 10", "ERROR 30" })
-            {
-                Form box = Harness.WaitFor<Form>(f => f.Text == "Wootificator Error");
-                Assert.StartsWith(error, Harness.MessageText(box));
-                Harness.CloseOnItsThread(box);
-                for (int i = 0; i < 50 && !box.IsDisposed; i++)
-                    Thread.Sleep(20);
-            }
+            Assert.StartsWith("ERROR 10", Harness.CloseErrorBox());
+            Assert.StartsWith("ERROR 30", Harness.CloseErrorBox());
             Thread.Sleep(500);
             Assert.Empty(Application.OpenForms.OfType<NotifyWindow>());
+
+            h.StopSite();
+            h.Click("mnuTodaysWoot");
+            Assert.StartsWith("ERROR 30", Harness.CloseErrorBox());
         }
     }
 }
@@ -220,7 +218,7 @@ public class CheckWootTests
     }
 
     [Fact]
-    public void KeywordInAnotherCaseShowsPopupThenLaunchesProgram_NoKeywordDoesNothing()
+    public void KeywordInAnotherCaseShowsPopupThenLaunchesProgram_NoKeywordDoesNothing_SiteDownShows30()
     {
         using (Harness h = new Harness())
         {
@@ -244,6 +242,10 @@ public class CheckWootTests
                 Thread.Sleep(100);
             Thread.Sleep(200);
             Assert.Equal(new[] { "Café Tote - $9.99", "café" }, File.ReadAllLines(args));
+
+            h.StopSite();
+            h.Click("mnuCheck");
+            Assert.StartsWith("ERROR 30", Harness.CloseErrorBox());
         }
     }
 
