@@ -738,7 +738,7 @@ namespace Wootificator
 
         private void txtAdd_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == '\r')                  // If they pressed enter
+            if (e.KeyChar == '\r' && txtAdd.Text.Length > 0)     // If they pressed enter, and there is text to add (as for cmdAdd)
             {
                 AddKeyWord(txtAdd.Text);            // add the item
                 txtAdd.Text = "";                   // clear the textbox

@@ -80,7 +80,9 @@ public class ConfigurationTests
             h.Click("cmdAdd");
             add.Text = "lamp";
             h.Call("txtAdd_KeyPress", add, new KeyPressEventArgs('\r'));
+            h.Call("txtAdd_KeyPress", add, new KeyPressEventArgs('\r'));   // the box is empty now
             ListBox keywords = h.Get<ListBox>("lstKeywords");
+            Assert.Equal(new object[] { "bag of crap", "tote", "lamp" }, keywords.Items.Cast<object>());
             keywords.SelectedItem = "bag of crap";
             h.Click("cmdRemove");
             Assert.Equal("", add.Text);
