@@ -1176,6 +1176,7 @@ namespace Wootificator
             psi.UseShellExecute = false;
             // The mailer is expected to sit in the application folder.
             psi.FileName = asp + "\\blat.dll";
+            psi.WorkingDirectory = asp;     // The mailer reads "msg" from its working folder
             // Every user-supplied value goes through QuoteArgument, so spaces or quotes in an
             // address, server or subject stay inside a single argument.
             psi.Arguments = "msg -to " + QuoteArgument(txtEmail.Text) + " -f " + QuoteArgument(EmailAddress) + " -server " + QuoteArgument(MailServer) + " -port " + QuoteArgument(Port) + " -subject " + QuoteArgument("Woot Notification - " + woot_result);

@@ -1,7 +1,7 @@
 // Stand-in for the command-line mailer that Configure.NotifyEmail starts as blat.dll beside the exe.
 // Usage: blat.dll MSGFILE -to ADDR -f ADDR -server HOST -port N -subject TEXT [-u USER -pw PASS]
-// It reads the body from MSGFILE in its own folder and sends it by SMTP; on failure it prints why
-// and exits with 1.
+// It reads the body from MSGFILE, taken from the current folder, and sends it by SMTP; on failure it
+// prints why and exits with 1.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,9 +20,7 @@ namespace Mailer
 
             try
             {
-                // The caller names this file with a '\\' before its name, so the folder ends at the last of either separator.
-                string self = typeof(Program).Assembly.Location;
-                string body = File.ReadAllText(self.Substring(0, self.LastIndexOfAny(new[] { '/', '\\' }) + 1) + args[0]);
+                string body = File.ReadAllText(args[0]);
                 SmtpClient client = new SmtpClient(options["-server"], int.Parse(options["-port"]));
                 if (options.ContainsKey("-u"))
                     client.Credentials = new NetworkCredential(options["-u"], options["-pw"]);
