@@ -84,6 +84,8 @@ namespace Wootificator
 
 
         private ErrorHandler eh = new ErrorHandler();                           // class for handling exceptions
+
+        private DateTime lastCheck;                                             // when the timer last started a check
         
 
         /// <summary>
@@ -1247,11 +1249,13 @@ namespace Wootificator
   
             // Only the time of day in dtPick is compared; its date part is ignored. The 900 ms
             // interval is shorter than a second so the matching second is normally not stepped
-            // over between ticks.
+            // over between ticks; when two ticks fall inside it, only the first starts a check.
             if ((DateTime.Now.Hour == dtPick.Value.Hour) &&
                 (DateTime.Now.Minute == dtPick.Value.Minute) &&
-                (DateTime.Now.Second == dtPick.Value.Second))   // Time to do a check!
+                (DateTime.Now.Second == dtPick.Value.Second) &&
+                (DateTime.Now - lastCheck).TotalSeconds > 1)   // Time to do a check!
             {
+                lastCheck = DateTime.Now;
 
                 System.Threading.ThreadStart t1 = new System.Threading.ThreadStart(CheckWootAuto);
                 System.Threading.Thread th = new System.Threading.Thread(t1);
