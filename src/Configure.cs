@@ -1126,8 +1126,11 @@ namespace Wootificator
             // String.Replace is case-sensitive, so only %T and %K in upper case are substituted.
             // Each is replaced by an already-quoted value. For example, the default "%T %K" with
             // title Tote - $9.99 and keyword tote gives "Tote - $9.99" "tote".
-            psi.Arguments = psi.Arguments.Replace("%T", QuoteArgument(woot_result));
-            psi.Arguments = psi.Arguments.Replace("%K", QuoteArgument(s_FoundKeyword));
+            // A batch file is run by cmd.exe, which reads a backslash before a quote as plain text:
+            // there each quote is doubled instead, so the shell's metacharacters stay quoted.
+            bool batch = Regex.IsMatch(psi.FileName, "\\.(bat|cmd)$", RegexOptions.IgnoreCase);
+            psi.Arguments = psi.Arguments.Replace("%T", batch ? QuoteBatchArgument(woot_result) : QuoteArgument(woot_result));
+            psi.Arguments = psi.Arguments.Replace("%K", batch ? QuoteBatchArgument(s_FoundKeyword) : QuoteArgument(s_FoundKeyword));
             psi.WindowStyle = ProcessWindowStyle.Normal;
             Process.Start(psi);
             psi = null;
@@ -1155,6 +1158,12 @@ namespace Wootificator
             // as escaped. For example, C:\dir\ becomes "C:\dir\\".
             escaped = Regex.Replace(escaped, "(\\\\+)$", "$1$1");
             return "\"" + escaped + "\"";
+        }
+
+        // Wraps a value in double quotes for cmd.exe, doubling each quote inside it
+        private static string QuoteBatchArgument(string value)
+        {
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 
 
