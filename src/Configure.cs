@@ -563,7 +563,7 @@ namespace Wootificator
             string woot_result;        // This string will have the Woot item in it.
 
             // we need it to be in the form 
-            woot_result = ParseWoot(Encoding.UTF8.GetString(whole).ToString());
+            woot_result = ParseWoot(Encoding.UTF8.GetString(whole));
 
             // An empty result means one of the markers was not found, and ParseWoot has already
             // shown error 10 or 20 by then.
@@ -757,7 +757,7 @@ namespace Wootificator
         {          // A generic procedure to add the keyword to the list... 
 
                  // Duplicate keywords are accepted, and text is stored exactly as typed.
-                 lstKeywords.Items.Add((object)keyword); 
+                 lstKeywords.Items.Add(keyword); 
 
         }
 
@@ -1301,7 +1301,7 @@ namespace Wootificator
 
             wc.Dispose();                                   // We are clean.
 
-            CheckForKeyword(Encoding.UTF8.GetString(whole).ToString());   // Evaluate it for Keywords
+            CheckForKeyword(Encoding.UTF8.GetString(whole));   // Evaluate it for Keywords
            
         }
 
