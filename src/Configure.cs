@@ -591,14 +591,10 @@ namespace Wootificator
 
         private string ParseWoot(string WootData)
         {
-            string woot_result = null;  // We will use this variable to stuff the Woot name into
-
             string whatdaytis;          // We will read the webstream into this for manipulation
             string s_webstream;         // We will use this to mark our webstream offset. 
 
             s_webstream = "ContentPlaceHolder_TitleHeader";          // The Webstream marker for the Woot name
-
-            woot_result = null;
 
             int currentIndex = WootData.IndexOf(s_webstream);        // We need the location of the marker in the Stream
 
@@ -627,8 +623,6 @@ namespace Wootificator
 
 
             s_webstream = "PriceSpan";          // The Webstream marker for the Woot price
-
-            woot_result = null;
 
             currentIndex = WootData.IndexOf(s_webstream);        // We need the location of the marker in the Stream
 
@@ -1210,7 +1204,7 @@ namespace Wootificator
 
             p.WaitForExit();
             
-            string output = p.StandardOutput.ReadToEnd();
+            p.StandardOutput.ReadToEnd();      // the mailer's output is not used
             p.Dispose();
             
 
