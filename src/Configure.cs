@@ -653,13 +653,11 @@ namespace Wootificator
         // The event handler for the "Check Woot" menu click event- checks Woot for keywords on a separate thread
         private void mnuCheck_Click(object sender, EventArgs e)
         {
-            System.Threading.ThreadStart t1 = new System.Threading.ThreadStart(CheckWootAuto);
-            System.Threading.Thread th = new System.Threading.Thread(t1);
+            System.Threading.Thread th = new System.Threading.Thread(CheckWootAuto);
             // The thread is set to STA because CheckWootAuto can end up showing a modal form and
             // playing a sound.
             th.SetApartmentState(System.Threading.ApartmentState.STA);
             th.Start();
-            t1 = null;th=null;
         }
 
         // The event handler for the "Config" menu click event- this is the ability to ready the app to configure 
@@ -1127,7 +1125,6 @@ namespace Wootificator
             psi.Arguments = psi.Arguments.Replace("%K", batch ? QuoteBatchArgument(s_FoundKeyword) : QuoteArgument(s_FoundKeyword));
             psi.WindowStyle = ProcessWindowStyle.Normal;
             Process.Start(psi);
-            psi = null;
 
         }
 
@@ -1200,7 +1197,6 @@ namespace Wootificator
 
             Process p = Process.Start(psi);
             
-            psi = null;
 
             p.WaitForExit();
             
@@ -1260,13 +1256,11 @@ namespace Wootificator
             {
                 lastCheck = DateTime.Now;
 
-                System.Threading.ThreadStart t1 = new System.Threading.ThreadStart(CheckWootAuto);
-                System.Threading.Thread th = new System.Threading.Thread(t1);
+                System.Threading.Thread th = new System.Threading.Thread(CheckWootAuto);
 
 
                 th.SetApartmentState(System.Threading.ApartmentState.STA);
                 th.Start();
-                t1 = null;th = null;
 
             }
         }
@@ -1301,11 +1295,8 @@ namespace Wootificator
 
         private void mnuTodaysWoot_Click(object sender, EventArgs e)
         {
-            System.Threading.ThreadStart t1 = new System.Threading.ThreadStart(CheckWoot);
-            System.Threading.Thread th = new System.Threading.Thread(t1);
+            System.Threading.Thread th = new System.Threading.Thread(CheckWoot);
             th.Start();
-            t1 = null;
-            th = null;
         }
 
         private void cmdConfigureMail_Click(object sender, EventArgs e)
