@@ -541,7 +541,7 @@ namespace Wootificator
         }
 
         // This is the "Today's Woot" procedure, pull the title and price from the Woot.Com homepage, and tell us what Woot is
-        private void CheckWoot()
+        private void ShowTodaysWoot()
         {
 
             byte[] whole;   // This will be the raw bytes from the webstream
@@ -1270,7 +1270,7 @@ namespace Wootificator
         /// This is run on its own thread so that a slow download does not block the UI thread that
         /// drives the timer.
         /// </summary>
-        private void CheckWootAuto()  // Internal procedure for Check Woot Auto- only difference is this is used within the Timer event
+        private void CheckWootAuto()  // Internal procedure for Check Woot Auto- this is used within the Timer event (and the menu)
                                       // so we want it in a procedure on it's own, so we don't choke the event if there is a timeout in communication
         {
             byte[] whole;   // This will be the raw bytes from the webstream
@@ -1295,7 +1295,7 @@ namespace Wootificator
 
         private void mnuTodaysWoot_Click(object sender, EventArgs e)
         {
-            System.Threading.Thread th = new System.Threading.Thread(CheckWoot);
+            System.Threading.Thread th = new System.Threading.Thread(ShowTodaysWoot);
             th.Start();
         }
 
