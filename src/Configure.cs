@@ -953,27 +953,27 @@ namespace Wootificator
 
             // Now read various keywords one line at a time, and stuff them into the list box...
 
-            StreamReader settingsFile = new StreamReader(asp + "\\keywords");
+            StreamReader keywordsFile = new StreamReader(asp + "\\keywords");
 
             // The list is cleared first so that reloading replaces the keywords instead of
             // appending to them.
             lstKeywords.Items.Clear();
 
 
-            while (settingsFile.Peek() != -1)
+            while (keywordsFile.Peek() != -1)
             {
-                string settingsRead = settingsFile.ReadLine();
+                string keyword = keywordsFile.ReadLine();
 
                 // Blank lines in the keyword file are skipped.
-                if (settingsRead.Length > 0)
+                if (keyword.Length > 0)
                 {
-                    lstKeywords.Items.Add(settingsRead);
+                    lstKeywords.Items.Add(keyword);
                 }
 
             }
 
-            settingsFile.Close();
-            settingsFile.Dispose();
+            keywordsFile.Close();
+            keywordsFile.Dispose();
 
         }
         
